@@ -1,0 +1,54 @@
+using UnityEngine;
+
+public class EnemyCheck : MonoBehaviour {
+
+	public int numOfObjectives;
+	public GameObject exitPoint;
+	public int totalenemies;
+	private bool completeCheck;
+	private bool mm;
+
+	/// <summary>
+	/// Statics keep their values across scene loads, so every GameManager counter and flag is
+	/// cleared before this level's totals are copied in.
+	/// </summary>
+	void Start () {
+		GameManager.deadEnemyCount = 0;
+		GameManager.totalEnemyCount = 0;
+		GameManager.missionObjectives = 0;
+		GameManager.totalObjectives = 0;
+		GameManager.objectiveCounter = 0;
+		GameManager.gameFail = false;
+		GameManager.gameComplete = false;
+		GameManager.playerdead = false;
+		GameManager.totalEnemyCount = totalenemies;
+		GameManager.totalObjectives = numOfObjectives;
+		exitPoint.SetActive (false);
+		completeCheck = false;
+		mm = true;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		// completeCheck latches: once all enemies are dead it stays true.
+		if (GameManager.totalEnemyCount == GameManager.deadEnemyCount) {
+			completeCheck = true;
+		}
+		// check active enemies and active objectives;
+		if (completeCheck && GameManager.totalObjectives == GameManager.missionObjectives) {
+			GameManager.gameComplete = true;
+			exitPoint.SetActive (true);
+			// mm limits turning on the exit map marker to the first completed frame.
+			if (mm) {
+				exitPoint.GetComponentInChildren<MapMarker> ().isActive = true;
+				mm = false;
+			}
+		}
+		if (GameManager.playerdead) {
+			// Cleared first so the failure scene load is requested only once.
+			GameManager.playerdead = false;
+			HEYZAPADS.Instance._ADShowHeyzapinteritilail();
+			LoadingScreenManager.LoadScene (9); //--Dead
+		}
+	}
+}
