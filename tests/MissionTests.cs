@@ -3,10 +3,10 @@ using System.IO;
 using Heyzap;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using UnityEngine.UI;
 using Xunit;
 
 // One class, so the tests run one at a time: they share the static state of the game and the SDKs.
+// The levels are made as the example makes them.
 public class MissionTests {
 
 	private Collider player = Tagged ("Player");
@@ -19,20 +19,21 @@ public class MissionTests {
 
 	[Fact]
 	public void LevelStartAndGameManagerAwakeClearTheMissionState () {
+		Mission mission = new Mission (10, 2);
 		Dirty ();
-		EnemyCheck level = StartLevel (10, 2);
+		mission.level.gameObject.SendMessage ("Start");
 		Assert.Equal (new object[] { 0, 10, 0, 2, 0, false, false, false }, State ());
-		Assert.False (level.exitPoint.activeSelf);
+		Assert.False (mission.exitPoint.activeSelf);
 		Dirty ();
-		Add<GameManager> ("GameManager").gameObject.SendMessage ("Awake");
+		new GameObject ("GameManager").AddComponent<GameManager> ().gameObject.SendMessage ("Awake");
 		Assert.Equal (new object[] { 0, 0, 0, 0, 0, false, false, false }, State ());
 	}
 
 	[Fact]
 	public void PickingUpABombCountsItAndShowsThePanelForThreeSeconds () {
-		StartLevel (10, 2);
+		Mission mission = new Mission (10, 2);
 		GameManager.deadEnemyCount = 4;
-		GetBomb bomb = Bomb ();
+		GetBomb bomb = mission.bombs[0];
 		bomb.OnTriggerEnter (player);
 		Assert.Equal (1, GameManager.missionObjectives);
 		Assert.False (bomb.gameObject.GetComponent<MapMarker> ().isActive || bomb.gameObject.GetComponent<BoxCollider> ().enabled);
@@ -49,7 +50,7 @@ public class MissionTests {
 
 	[Fact]
 	public void DrivingIntoTheVehicleBlowsItUpAndHandsTheMarkerToTheExit () {
-		DetonateBomb bomb = Vehicle ();
+		DetonateBomb bomb = new Mission (2, 2).vehicleBomb;
 		bomb.OnTriggerEnter (player);
 		Assert.False (bomb.gameObject.GetComponent<MapMarker> ().isActive);
 		Assert.True (bomb.exitParticle.GetComponent<MapMarker> ().isActive);
@@ -58,45 +59,42 @@ public class MissionTests {
 
 	[Fact]
 	public void OnlyThePlayerTriggersABombTheVehicleOrTheExit () {
-		StartLevel (2, 2);
-		GetBomb bomb = Bomb ();
-		DetonateBomb vehicle = Vehicle ();
-		ExitPoint exit = Exit ();
-		bomb.OnTriggerEnter (enemy);
-		vehicle.OnTriggerEnter (enemy);
-		exit.OnTriggerEnter (enemy);
+		Mission mission = new Mission (2, 2);
+		mission.bombs[0].OnTriggerEnter (enemy);
+		mission.vehicleBomb.OnTriggerEnter (enemy);
+		mission.exitPoint.GetComponent<ExitPoint> ().OnTriggerEnter (enemy);
 		Assert.Equal (0, GameManager.missionObjectives);
-		Assert.True (bomb.gameObject.GetComponent<BoxCollider> ().enabled && bomb.bombs.activeSelf);
-		Assert.True (vehicle.vehicle.activeSelf && !vehicle.exitParticle.activeSelf);
-		Assert.True (exit.gameObject.GetComponent<BoxCollider> ().enabled);
+		Assert.True (mission.bombs[0].gameObject.GetComponent<BoxCollider> ().enabled && mission.bombs[0].bombs.activeSelf);
+		Assert.True (mission.vehicleBomb.vehicle.activeSelf && !mission.vehicleBomb.exitParticle.activeSelf);
+		Assert.True (mission.exitPoint.GetComponent<BoxCollider> ().enabled);
 		Assert.Equal (0, SceneManager.GetActiveScene ().buildIndex);
 	}
 
 	[Fact]
 	public void TheMissionCompletesOnceEveryEnemyIsDeadAndEveryObjectiveDone () {
-		EnemyCheck level = StartLevel (2, 1);
-		MapMarker marker = level.exitPoint.GetComponent<MapMarker> ();
+		Mission mission = new Mission (2, 1);
+		MapMarker marker = mission.exitPoint.GetComponent<MapMarker> ();
 		GameManager.missionObjectives = 1;
-		level.gameObject.SendMessage ("Update");
-		Assert.False (GameManager.gameComplete || level.exitPoint.activeSelf || marker.isActive);
+		mission.Update ();
+		Assert.False (GameManager.gameComplete || mission.exitPoint.activeSelf || marker.isActive);
 		GameManager.missionObjectives = 0;
 		GameManager.deadEnemyCount = 2;
-		level.gameObject.SendMessage ("Update");
-		Assert.False (GameManager.gameComplete || level.exitPoint.activeSelf || marker.isActive);
+		mission.Update ();
+		Assert.False (GameManager.gameComplete || mission.exitPoint.activeSelf || marker.isActive);
 		GameManager.missionObjectives = 1;
-		level.gameObject.SendMessage ("Update");
-		Assert.True (GameManager.gameComplete && level.exitPoint.activeSelf && marker.isActive);
+		mission.Update ();
+		Assert.True (GameManager.gameComplete && mission.exitPoint.activeSelf && marker.isActive);
 		marker.isActive = false;
-		level.gameObject.SendMessage ("Update");
+		mission.Update ();
 		Assert.False (marker.isActive);
 	}
 
 	[Fact]
 	public void ReachingTheExitLoadsTheSuccessSceneAndShowsAnInterstitial () {
 		StartAds ("exit-key");
-		ExitPoint exit = Exit ();
-		exit.OnTriggerEnter (player);
-		Assert.False (exit.gameObject.GetComponent<BoxCollider> ().enabled || exit.particles.activeSelf);
+		GameObject exitPoint = new Mission (2, 2).exitPoint;
+		exitPoint.GetComponent<ExitPoint> ().OnTriggerEnter (player);
+		Assert.False (exitPoint.GetComponent<BoxCollider> ().enabled || exitPoint.GetComponent<ExitPoint> ().particles.activeSelf);
 		Assert.Equal (8, SceneManager.GetActiveScene ().buildIndex);
 		Assert.False (HZInterstitialAd.IsAvailable ());
 		Assert.True (HZVideoAd.IsAvailable ());
@@ -105,13 +103,13 @@ public class MissionTests {
 	[Fact]
 	public void ThePlayersDeathLoadsTheFailureSceneAndShowsAnInterstitialOnce () {
 		StartAds ("death-key");
-		EnemyCheck level = StartLevel (2, 2);
+		Mission mission = new Mission (2, 2);
 		GameManager.playerdead = true;
-		level.gameObject.SendMessage ("Update");
+		mission.Update ();
 		Assert.False (GameManager.playerdead || HZInterstitialAd.IsAvailable ());
 		Assert.Equal (9, SceneManager.GetActiveScene ().buildIndex);
 		SceneManager.LoadScene (0);
-		level.gameObject.SendMessage ("Update");
+		mission.Update ();
 		Assert.Equal (0, SceneManager.GetActiveScene ().buildIndex);
 		Assert.True (HZVideoAd.IsAvailable ());
 	}
@@ -119,7 +117,7 @@ public class MissionTests {
 	[Fact]
 	public void TheFirstHeyzapObjectStaysAndStartsTheSdkWithItsKey () {
 		HEYZAPADS first = StartAds ("first-key");
-		HEYZAPADS second = Add<HEYZAPADS> ("Ads");
+		HEYZAPADS second = new GameObject ("Ads").AddComponent<HEYZAPADS> ();
 		second.gameObject.SendMessage ("Awake");
 		Assert.Same (first, HEYZAPADS.Instance);
 		Assert.True (second.gameObject.destroyed && !first.gameObject.destroyed);
@@ -137,79 +135,31 @@ public class MissionTests {
 
 	[Fact]
 	public void VungleAnswersOnTheNextStepAndPlaysThePlacementOnce () {
-		VungleAds ads = Add<VungleAds> ("Vungle");
+		VungleAds ads = new GameObject ("Vungle").AddComponent<VungleAds> ();
 		Assert.Equal ("Initializing the Vungle SDK", Output (() => ads.gameObject.SendMessage ("Start")).Trim ());
 		Assert.Equal ("VUNGLE_APP_ID_PLACEHOLDER", Vungle.appId);
-		string init = Output (() => Engine.Step (0f));
+		string init = Output (Step);
 		Assert.Contains ("SDK initialized", init);
 		Assert.Contains ("placementID DEFAULT52538. Now: True", init);
 		Assert.Empty (Output (ads.onPlayPlacement1));
-		string play = Output (() => Engine.Step (0f));
+		string play = Output (Step);
 		Assert.Contains ("Ad DEFAULT52538 is starting", play);
 		Assert.Contains ("was call to action clicked:False, is completed view:True", play);
 		Assert.Contains ("placementID DEFAULT52538. Now: False", play);
 		ads.onPlayPlacement1 ();
-		Assert.Contains ("Log: No ad to play for placement DEFAULT52538", Output (() => Engine.Step (0f)));
-	}
-
-	private static T Add<T> (string name) where T : Component, new () {
-		return new GameObject (name).AddComponent<T> ();
+		Assert.Contains ("Log: No ad to play for placement DEFAULT52538", Output (Step));
 	}
 
 	private static Collider Tagged (string tag) {
 		return new GameObject (tag) { tag = tag }.AddComponent<BoxCollider> ();
 	}
 
-	private static GameObject Hidden (string name) {
-		GameObject hidden = new GameObject (name);
-		hidden.SetActive (false);
-		return hidden;
-	}
-
-	private static EnemyCheck StartLevel (int enemies, int objectives) {
-		EnemyCheck level = Add<EnemyCheck> ("Level");
-		level.totalenemies = enemies;
-		level.numOfObjectives = objectives;
-		level.exitPoint = new GameObject ("Exit");
-		level.exitPoint.AddComponent<MapMarker> ();
-		level.gameObject.SendMessage ("Start");
-		return level;
-	}
-
-	private static GetBomb Bomb () {
-		GetBomb bomb = Add<GetBomb> ("Bomb");
-		bomb.gameObject.AddComponent<MapMarker> ().isActive = true;
-		bomb.gameObject.AddComponent<BoxCollider> ();
-		bomb.bombs = new GameObject ("Bomb mesh");
-		bomb.particles = new GameObject ("Sparkles");
-		bomb.objectiveSFX = bomb.gameObject.AddComponent<AudioSource> ();
-		bomb.panelText = Hidden ("Panel");
-		bomb.objectiveText = bomb.panelText.AddComponent<Text> ();
-		return bomb;
-	}
-
-	private static DetonateBomb Vehicle () {
-		DetonateBomb bomb = Add<DetonateBomb> ("Vehicle bomb");
-		bomb.gameObject.AddComponent<MapMarker> ().isActive = true;
-		bomb.vehicle = new GameObject ("Vehicle");
-		bomb.particle = new GameObject ("Sparkle");
-		bomb.explosionSFX = Hidden ("Explosion");
-		bomb.destroyedVehicle = Hidden ("Wreck");
-		bomb.PFX = Hidden ("Fire");
-		bomb.exitParticle = Hidden ("Exit particle");
-		bomb.exitParticle.AddComponent<MapMarker> ();
-		return bomb;
-	}
-
-	private static ExitPoint Exit () {
-		ExitPoint exit = Add<ExitPoint> ("Exit");
-		exit.gameObject.AddComponent<BoxCollider> ();
-		exit.particles = new GameObject ("Sparkles");
-		return exit;
+	private static void Step () {
+		Engine.Step (0f);
 	}
 
 	private static HEYZAPADS StartAds (string key) {
-		HEYZAPADS ads = Add<HEYZAPADS> ("Ads");
+		HEYZAPADS ads = new GameObject ("Ads").AddComponent<HEYZAPADS> ();
 		ads.HeyzapKey = key;
 		ads.gameObject.SendMessage ("Awake");
 		ads.gameObject.SendMessage ("Start");
