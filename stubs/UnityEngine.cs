@@ -126,7 +126,7 @@ namespace UnityEngine {
 
 	// The host's side of the engine: its clock and the coroutines that wait on it.
 	public static class Engine {
-		public static float time { get; private set; }
+		private static float time;
 		private static List<Coroutine> waiting = new List<Coroutine> ();
 
 		// Runs the routine to its next yield and, unless it ended, keeps it until it is due:
