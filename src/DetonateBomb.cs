@@ -16,7 +16,7 @@ public class DetonateBomb : MonoBehaviour {
 		if (other.tag == "Player")
 		{
 			gameObject.GetComponent<MapMarker>().isActive = false;    
-			exitParticle.GetComponentInChildren<MapMarker>().isActive = true;
+			exitParticle.GetComponentInChildren<MapMarker>(true).isActive = true;
 			explosionSFX.SetActive (true);
 			vehicle.SetActive (false);
 			particle.SetActive (false);

@@ -50,9 +50,9 @@ namespace UnityEngine {
 			return default (T);
 		}
 
-		// The stand-in has no hierarchy: the children are the object itself.
-		public T GetComponentInChildren<T> () {
-			return GetComponent<T> ();
+		// The stand-in has no hierarchy: the children are the object itself, skipped while inactive unless asked.
+		public T GetComponentInChildren<T> (bool includeInactive = false) {
+			return activeSelf || includeInactive ? GetComponent<T> () : default (T);
 		}
 
 		// Calls the named method, public or not, on every behaviour of this object.
