@@ -62,13 +62,11 @@ namespace Heyzap {
 	public class HZIncentivizedAd : HZAd<HZIncentivizedAd> {
 	}
 
-	// No banner is ever shown, so its listener is never told and its dimensions are empty.
+	// No banner is ever shown, so its listener is never kept or told and its dimensions are empty.
 	public class HZBannerAd {
 		public delegate void AdDisplayListener (string adState, string adTag);
-		private static AdDisplayListener listener;
 
 		public static void SetDisplayListener (AdDisplayListener displayListener) {
-			listener = displayListener;
 		}
 
 		public static void GetCurrentBannerDimensions (out Rect banner) {
