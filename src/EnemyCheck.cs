@@ -6,7 +6,7 @@ public class EnemyCheck : MonoBehaviour {
 	public GameObject exitPoint;
 	public int totalenemies;
 	private bool completeCheck;
-	private bool mm;
+	private bool exitMarkerPending;
 
 	/// <summary>
 	/// Statics keep their values across scene loads, so every GameManager counter and flag is
@@ -25,7 +25,7 @@ public class EnemyCheck : MonoBehaviour {
 		GameManager.totalObjectives = numOfObjectives;
 		exitPoint.SetActive (false);
 		completeCheck = false;
-		mm = true;
+		exitMarkerPending = true;
 	}
 	
 	// Update is called once per frame
@@ -38,10 +38,10 @@ public class EnemyCheck : MonoBehaviour {
 		if (completeCheck && GameManager.totalObjectives == GameManager.missionObjectives) {
 			GameManager.gameComplete = true;
 			exitPoint.SetActive (true);
-			// mm limits turning on the exit map marker to the first completed frame.
-			if (mm) {
+			// exitMarkerPending limits turning on the exit map marker to the first completed frame.
+			if (exitMarkerPending) {
 				exitPoint.GetComponentInChildren<MapMarker> ().isActive = true;
-				mm = false;
+				exitMarkerPending = false;
 			}
 		}
 		if (GameManager.playerdead) {
