@@ -204,13 +204,13 @@ public class HEYZAPADS : MonoBehaviour
 
         if (interstitialListener == null)
         {
-            interstitialListener = new Heyzap.HZInterstitialAd.AdDisplayListener(adClickedDisplayListener);
+            interstitialListener = new Heyzap.HZInterstitialAd.AdDisplayListener(adInterstitialDisplayListener);
         }
         Heyzap.HZInterstitialAd.SetDisplayListener(interstitialListener);
 
         if (incentivizedListener == null)
         {
-            incentivizedListener = new Heyzap.HZIncentivizedAd.AdDisplayListener(adClickedDisplayListenerd);
+            incentivizedListener = new Heyzap.HZIncentivizedAd.AdDisplayListener(adIncentivizedDisplayListener);
         }
         Heyzap.HZIncentivizedAd.SetDisplayListener(incentivizedListener);
 
@@ -250,13 +250,13 @@ public class HEYZAPADS : MonoBehaviour
 
 
 
-    private static void adClickedDisplayListener(string adState, string adTag)
+    private static void adInterstitialDisplayListener(string adState, string adTag)
     {
     }
 
 
     // 插頁式廣告。 激勵廣告。 視頻廣告。
-    private static void adClickedDisplayListenerd(string adState, string adTag)
+    private static void adIncentivizedDisplayListener(string adState, string adTag)
     {
     }
 
