@@ -239,7 +239,6 @@ public class HEYZAPADS : MonoBehaviour
         if (adState == "loaded")
         {
             Rect bannerRect;
-            bannerRect = new Rect();
             Heyzap.HZBannerAd.GetCurrentBannerDimensions(out bannerRect);
 
 

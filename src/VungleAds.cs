@@ -63,10 +63,7 @@ public class VungleAds : MonoBehaviour {
         placements.Keys.CopyTo(placementsArray, 0);
         placementIdList = new List<string>(placementsArray);
 
-        string vungleAndroidAppID = androidAppID;
-
-
-        Vungle.init(vungleAndroidAppID, placementsArray);
+        Vungle.init(androidAppID, placementsArray);
 
         // 初始化廣告事件
 
